@@ -53,7 +53,7 @@ namespace Utils
 
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
@@ -92,7 +92,7 @@ namespace Utils
 
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
